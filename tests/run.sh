@@ -19,6 +19,8 @@ print_job()
     rm -f $pdf
     (cd $bin && timeout 60 mono Project1.exe) || return 1
     idle
+    # 纸宽 58 毫米: 看 CUPS 收到的 PostScript 文档
+    grep -aq '^%%DocumentMedia: 58x' "$(ls -t /var/spool/cups/d* | head -1)" || return 1
     text=$(pdftotext $pdf - | tr -s ' \n\f' ' ') || return 1
     while read -r line; do
         [[ -z $line || $text == *"$(echo $line)"* ]] || return 1

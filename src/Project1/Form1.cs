@@ -73,7 +73,7 @@ namespace taldafen
         }
         private int getYc(double cm)
         {
-            return (int)((int)(cm / 25.4)) * 100;
+            return (int)(cm / 25.4 * 100);
         }
 
         protected override void Dispose(bool disposing)
