@@ -71,9 +71,9 @@ namespace taldafen
             e.Graphics.DrawString(line, printFont, Brushes.Black, 0f,0f, new StringFormat());
             e.HasMorePages = false;
         }
-        private int getYc(double cm)
+        private int getYc(double mm)
         {
-            return (int)(cm / 25.4 * 100);
+            return (int)(mm / 25.4 * 100);
         }
 
         protected override void Dispose(bool disposing)
