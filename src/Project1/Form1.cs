@@ -52,8 +52,7 @@ namespace taldafen
         private static Bitmap ReadImageFile(string path)
         {
             FileStream rfs = File.OpenRead(path);
-            int filelength = 0;
-            filelength = (int)rfs.Length;
+            int filelength = (int)rfs.Length;
             Byte[] image = new Byte[filelength];
             rfs.Read(image, 0, filelength);
             System.Drawing.Image result = System.Drawing.Image.FromStream(new MemoryStream(image));
@@ -63,12 +62,9 @@ namespace taldafen
         }
         private void pd_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            string line = null;
-
             printFont = new Font("宋体", 10);
 
-            line = printStr;
-            e.Graphics.DrawString(line, printFont, Brushes.Black, 0f,0f, new StringFormat());
+            e.Graphics.DrawString(printStr, printFont, Brushes.Black, 0f,0f, new StringFormat());
             e.HasMorePages = false;
         }
         private int getYc(double mm)
